@@ -13,6 +13,11 @@ public class CMS_MaterialLayer : MonoBehaviour
     private static readonly IntPtr NativeFieldInfoPtr_m_height;
     private static readonly IntPtr NativeFieldInfoPtr_m_vertexPaintColor;
     private static readonly IntPtr NativeFieldInfoPtr_m_textureCMS_ID;
+    private static readonly IntPtr NativeFieldInfoPtr_Height;
+    private static readonly IntPtr NativeFieldInfoPtr_AlbedoTint;
+    private static readonly IntPtr NativeFieldInfoPtr_CenterLuminance;
+    private static readonly IntPtr NativeFieldInfoPtr_Brightness;
+    private static readonly IntPtr NativeFieldInfoPtr_Darkness;
     private static readonly IntPtr NativeMethodInfoPtr_PackData;
     private static readonly IntPtr NativeMethodInfoPtr_Ctor;
 
@@ -34,6 +39,11 @@ public class CMS_MaterialLayer : MonoBehaviour
         NativeFieldInfoPtr_m_height = IL2CPP.GetIl2CppField(classPtr, "m_height");
         NativeFieldInfoPtr_m_vertexPaintColor = IL2CPP.GetIl2CppField(classPtr, "m_vertexPaintColor");
         NativeFieldInfoPtr_m_textureCMS_ID = IL2CPP.GetIl2CppField(classPtr, "m_textureCMS_ID");
+        NativeFieldInfoPtr_Height = IL2CPP.GetIl2CppField(classPtr, "Height");
+        NativeFieldInfoPtr_AlbedoTint = IL2CPP.GetIl2CppField(classPtr, "AlbedoTint");
+        NativeFieldInfoPtr_CenterLuminance = IL2CPP.GetIl2CppField(classPtr, "CenterLuminance");
+        NativeFieldInfoPtr_Brightness = IL2CPP.GetIl2CppField(classPtr, "Brightness");
+        NativeFieldInfoPtr_Darkness = IL2CPP.GetIl2CppField(classPtr, "Darkness");
         // Methods are found by metadata token, so each token must match the loaded native
         // assembly.
         NativeMethodInfoPtr_PackData = IL2CPP.GetIl2CppMethodByToken(classPtr, 100663301);
@@ -59,7 +69,17 @@ public class CMS_MaterialLayer : MonoBehaviour
     }
 
     /// <summary>
-    /// The four texture fields share GetTexture and SetObjectField; only the field pointer differs.
+    /// Invokes the native PackData with no arguments; its exceptions surface as in the constructor.
+    /// </summary>
+    public unsafe void PackData()
+    {
+        IntPtr exception = IntPtr.Zero;
+        IL2CPP.il2cpp_runtime_invoke(NativeMethodInfoPtr_PackData, IL2CPP.Il2CppObjectBaseToPtrNotNull(this), (void**)null, ref exception);
+        Il2CppException.RaiseExceptionIfNecessary(exception);
+    }
+
+    /// <summary>
+    /// The five texture fields share GetTexture and SetObjectField; only the field pointer differs.
     /// </summary>
     public Texture2D m_albedo
     {
@@ -83,6 +103,12 @@ public class CMS_MaterialLayer : MonoBehaviour
     {
         get { return GetTexture(NativeFieldInfoPtr_m_normal); }
         set { SetObjectField(NativeFieldInfoPtr_m_normal, value); }
+    }
+
+    public Texture2D Height
+    {
+        get { return GetTexture(NativeFieldInfoPtr_Height); }
+        set { SetObjectField(NativeFieldInfoPtr_Height, value); }
     }
 
     /// <summary>
@@ -120,6 +146,30 @@ public class CMS_MaterialLayer : MonoBehaviour
     {
         get { return *(float*)FieldAddress(NativeFieldInfoPtr_m_textureCMS_ID); }
         set { *(float*)FieldAddress(NativeFieldInfoPtr_m_textureCMS_ID) = value; }
+    }
+
+    public unsafe Color AlbedoTint
+    {
+        get { return *(Color*)FieldAddress(NativeFieldInfoPtr_AlbedoTint); }
+        set { *(Color*)FieldAddress(NativeFieldInfoPtr_AlbedoTint) = value; }
+    }
+
+    public unsafe float CenterLuminance
+    {
+        get { return *(float*)FieldAddress(NativeFieldInfoPtr_CenterLuminance); }
+        set { *(float*)FieldAddress(NativeFieldInfoPtr_CenterLuminance) = value; }
+    }
+
+    public unsafe float Brightness
+    {
+        get { return *(float*)FieldAddress(NativeFieldInfoPtr_Brightness); }
+        set { *(float*)FieldAddress(NativeFieldInfoPtr_Brightness) = value; }
+    }
+
+    public unsafe float Darkness
+    {
+        get { return *(float*)FieldAddress(NativeFieldInfoPtr_Darkness); }
+        set { *(float*)FieldAddress(NativeFieldInfoPtr_Darkness) = value; }
     }
 
     /// <summary>

@@ -72,7 +72,7 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 			float num12 = 0f;
 			float num13 = 0f;
 			int num14 = 0;
-			Texture2D albedo = Layers[i].Albedo;
+			Texture2D albedo = Layers[i].m_albedo;
 			if (albedo == null)
 			{
 				continue;
@@ -158,9 +158,9 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 		{
 			color.r = (color.g = (color.b = 0.44f));
 			color.a = 1f;
-			Layers[0].Albedo = new Texture2D(1, 1);
-			Layers[0].Albedo.SetPixel(0, 0, color);
-			Layers[0].Albedo.Apply();
+			Layers[0].m_albedo = new Texture2D(1, 1);
+			Layers[0].m_albedo.SetPixel(0, 0, color);
+			Layers[0].m_albedo.Apply();
 			Layers[0].AlbedoTint = Color.white;
 		}
 	}
@@ -175,16 +175,16 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 			int num2 = 0;
 			for (int i = 0; i < Layers.Length; i++)
 			{
-				if (Layers[i].Albedo != null)
+				if (Layers[i].m_albedo != null)
 				{
 					if (num == 0 && num2 == 0)
 					{
-						num = Layers[i].Albedo.width;
-						num2 = Layers[i].Albedo.height;
+						num = Layers[i].m_albedo.width;
+						num2 = Layers[i].m_albedo.height;
 					}
-					else if (Layers[i].Albedo.width != num || Layers[i].Albedo.height != num2)
+					else if (Layers[i].m_albedo.width != num || Layers[i].m_albedo.height != num2)
 					{
-						Debug.LogError("Texture Array compiler : Albedo texture size don't match on " + Layers[i].Albedo.name);
+						Debug.LogError("Texture Array compiler : Albedo texture size don't match on " + Layers[i].m_albedo.name);
 						return;
 					}
 				}
@@ -223,9 +223,9 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 						for (int m = 0; m < num2; m++)
 						{
 							Color white = Color.white;
-							if (cMS_MaterialLayer.Albedo != null)
+							if (cMS_MaterialLayer.m_albedo != null)
 							{
-								white = cMS_MaterialLayer.Albedo.GetPixel(l, m);
+								white = cMS_MaterialLayer.m_albedo.GetPixel(l, m);
 							}
 							// Channels are floored at 0.001 so the min/max and Pow steps below
 							// never see an exact zero.
@@ -353,9 +353,9 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 					for (int num26 = 0; num26 < num2; num26++)
 					{
 						float a2 = 0.001f;
-						if (cMS_MaterialLayer.Albedo != null)
+						if (cMS_MaterialLayer.m_albedo != null)
 						{
-							a2 = cMS_MaterialLayer.Albedo.GetPixel(n, num26).a;
+							a2 = cMS_MaterialLayer.m_albedo.GetPixel(n, num26).a;
 						}
 						texture2D2.SetPixel(n, num26, new Color(0.001f, 0.001f, 0.001f, a2));
 					}
@@ -368,9 +368,9 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 					for (int num28 = 0; (long)num28 < (long)texture2D3.height; num28++)
 					{
 						float a3 = 0.001f;
-						if (cMS_MaterialLayer.Albedo != null)
+						if (cMS_MaterialLayer.m_albedo != null)
 						{
-							Color pixel = cMS_MaterialLayer.Albedo.GetPixel(num27, num28);
+							Color pixel = cMS_MaterialLayer.m_albedo.GetPixel(num27, num28);
 							// Blends the source alpha with 0.01 by CenterLuminance. With
 							// CenterLuminance 0.5 and alpha 1, this gives 0.505.
 							a3 = Mathf.Clamp(cMS_MaterialLayer.CenterLuminance * pixel.a + (1f - cMS_MaterialLayer.CenterLuminance) * 0.01f, 0.001f, 1f);
@@ -416,29 +416,29 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 						return;
 					}
 				}
-				if (Layers[i].Normal != null)
+				if (Layers[i].m_normal != null)
 				{
 					if (num == 0 && num2 == 0)
 					{
-						num = Layers[i].Normal.width;
-						num2 = Layers[i].Normal.height;
+						num = Layers[i].m_normal.width;
+						num2 = Layers[i].m_normal.height;
 					}
-					else if (Layers[i].Normal.width != num || Layers[i].Normal.height != num2)
+					else if (Layers[i].m_normal.width != num || Layers[i].m_normal.height != num2)
 					{
-						Debug.LogError("Texture Array compiler : Normal texture size don't match on " + Layers[i].Normal.name);
+						Debug.LogError("Texture Array compiler : Normal texture size don't match on " + Layers[i].m_normal.name);
 						return;
 					}
 				}
-				if (Layers[i].Roughness != null)
+				if (Layers[i].m_metallicRoughness != null)
 				{
 					if (num == 0 && num2 == 0)
 					{
-						num = Layers[i].Roughness.width;
-						num2 = Layers[i].Roughness.height;
+						num = Layers[i].m_metallicRoughness.width;
+						num2 = Layers[i].m_metallicRoughness.height;
 					}
-					else if (Layers[i].Roughness.width != num || Layers[i].Roughness.height != num2)
+					else if (Layers[i].m_metallicRoughness.width != num || Layers[i].m_metallicRoughness.height != num2)
 					{
-						Debug.LogError("Texture Array compiler : Roughness texture size don't match on " + Layers[i].Roughness.name);
+						Debug.LogError("Texture Array compiler : Roughness texture size don't match on " + Layers[i].m_metallicRoughness.name);
 						return;
 					}
 				}
@@ -486,7 +486,7 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 					{
 						// A missing map is read from a 1x1 placeholder. Its single texel is
 						// returned at every coordinate through the texture's wrap mode.
-						Texture2D texture2D2 = ((cMS_MaterialLayer.Normal == null) ? array2[k] : cMS_MaterialLayer.Normal);
+						Texture2D texture2D2 = ((cMS_MaterialLayer.m_normal == null) ? array2[k] : cMS_MaterialLayer.m_normal);
 						for (int l = 0; l < num; l++)
 						{
 							for (int m = 0; m < num2; m++)
@@ -510,7 +510,7 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 					}
 					if (k == 2)
 					{
-						Texture2D texture2D4 = ((cMS_MaterialLayer.Roughness == null) ? array2[k] : cMS_MaterialLayer.Roughness);
+						Texture2D texture2D4 = ((cMS_MaterialLayer.m_metallicRoughness == null) ? array2[k] : cMS_MaterialLayer.m_metallicRoughness);
 						for (int num4 = 0; num4 < num; num4++)
 						{
 							for (int num5 = 0; num5 < num2; num5++)

@@ -101,9 +101,10 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 				num8 = num10 / num15;
 				num9 = num11 / num15;
 				float num16 = num12 / num15;
-				// The channel averages are divided again by the summed grayscale. For two pixels
-				// of (0.5,0.5,0.5), the average is 0.5, the sum is 1.0, and the tint channel is
-				// 0.5.
+				num13 /= num15;
+				// The channel averages are divided by the average grayscale, so the tint keeps the
+				// hue and not the brightness. For two pixels of (0.5,0.5,0.5), the average is 0.5,
+				// the average grayscale 0.5, and the tint channel is 1.
 				num8 /= num13;
 				num9 /= num13;
 				num16 /= num13;
@@ -115,7 +116,7 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 				num += num8;
 				num2 += num9;
 				num3 += num16;
-				// num5 and num6 gain a quarter of each layer's summed grayscale.
+				// num5 and num6 gain a quarter of each layer's average grayscale.
 				num5 += num13 * 0.25f;
 				num6 += num13 * 0.25f;
 				num7++;
@@ -189,7 +190,15 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 					}
 				}
 			}
-			Texture2DArray texture2DArray = new Texture2DArray(num, num2, Layers.Length, TextureFormat.RGBA32, mipChain: true, linear: false);
+			// When no layer has an albedo, each slice falls back to 4x4.
+			if (num == 0)
+			{
+				num = 4;
+				num2 = 4;
+			}
+			// The array holds every layer's colour data, then their weight data, then their
+			// correction data: layer j's slices are j, Layers.Length + j and 2 * Layers.Length + j.
+			Texture2DArray texture2DArray = new Texture2DArray(num, num2, Layers.Length * 3, TextureFormat.RGBA32, mipChain: true, linear: false);
 			texture2DArray.alphaIsTransparency = true;
 			Texture2D[] array = new Texture2D[2]
 			{
@@ -346,7 +355,7 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 					}
 					texture2D.Apply(updateMipmaps: true);
 				}
-				Graphics.CopyTexture(array[0], 0, 0, texture2DArray, j, 0);
+				Graphics.CopyTexture(array[0], 0, texture2DArray, j);
 				Texture2D texture2D2 = array2[0];
 				for (int n = 0; n < num; n++)
 				{
@@ -361,7 +370,7 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 					}
 				}
 				texture2D2.Apply(updateMipmaps: true);
-				Graphics.CopyTexture(array2[0], 0, 0, texture2DArray, j, 0);
+				Graphics.CopyTexture(array2[0], 0, texture2DArray, Layers.Length + j);
 				Texture2D texture2D3 = array3[0];
 				for (int num27 = 0; (long)num27 < (long)texture2D3.width; num27++)
 				{
@@ -379,7 +388,14 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 					}
 				}
 				texture2D3.Apply(updateMipmaps: true);
-				Graphics.CopyTexture(array3[0], 0, 0, texture2DArray, j, 0);
+				Graphics.CopyTexture(array3[0], 0, texture2DArray, Layers.Length * 2 + j);
+			}
+			// The working textures are native objects that no asset keeps.
+			for (int num29 = 0; num29 < 2; num29++)
+			{
+				DestroyImmediate(array[num29]);
+				DestroyImmediate(array2[num29]);
+				DestroyImmediate(array3[num29]);
 			}
 			m_texArrayA = texture2DArray;
 			string path = "Assets/Z CYBERPUNK__, MODULAR, CHARACTER/Assets/CYBERPUNK MODULAR CHARACTER/Materials/TextureMaps/TextArray_ALBEDO.asset";
@@ -521,10 +537,15 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 						}
 					}
 					texture2D.Apply(updateMipmaps: true);
-					// Each working texture must match the array's size and format for CopyTexture
-					// to accept it.
-					Graphics.CopyTexture(array[k], 0, 0, array3[k], j, 0);
+					// Each working texture must match the array's size, format and mip chain for
+					// CopyTexture to accept it; every mip level of the slice is copied.
+					Graphics.CopyTexture(array[k], 0, array3[k], j);
 				}
+			}
+			for (int num6 = 0; num6 < 3; num6++)
+			{
+				DestroyImmediate(array[num6]);
+				DestroyImmediate(array2[num6]);
 			}
 			string path = "Assets/Z CYBERPUNK__, MODULAR, CHARACTER/Assets/CYBERPUNK MODULAR CHARACTER/Materials/TextureMaps/TextArray_NMH";
 			// ChangeExtension appends ".asset" to the base path, so the other two files are named

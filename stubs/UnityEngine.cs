@@ -3,6 +3,7 @@
 // so names and pixels are kept by native object, never in the wrapper.
 using System;
 using System.Collections.Generic;
+using System.Numerics;
 using Il2CppInterop.Runtime;
 using Il2CppInterop.Runtime.InteropTypes;
 
@@ -20,6 +21,15 @@ namespace UnityEngine
 		{
 			get { return names.GetValueOrDefault(Pointer); }
 			set { names[Pointer] = value; }
+		}
+
+		/// <summary>
+		/// Frees what the engine keeps for the object: its name and, for a texture, its pixels.
+		/// </summary>
+		public static void DestroyImmediate(Object obj)
+		{
+			names.Remove(obj.Pointer);
+			Texture.Free(obj.Pointer);
 		}
 
 		/// <summary>
@@ -59,7 +69,25 @@ namespace UnityEngine
 
 			public TextureFormat Format;
 
+			public int Mips;
+
+			/// <summary>
+			/// Each slice holds its mip levels one after another, from the full size down.
+			/// </summary>
 			public Color[][] Slices;
+
+			/// <summary>
+			/// Where a mip level starts in a slice, and its size: each level halves the one above.
+			/// </summary>
+			public (int Start, int Width, int Height) Mip(int level)
+			{
+				int start = 0;
+				for (int i = 0; i < level; i++)
+				{
+					start += Math.Max(1, Width >> i) * Math.Max(1, Height >> i);
+				}
+				return (start, Math.Max(1, Width >> level), Math.Max(1, Height >> level));
+			}
 
 			/// <summary>
 			/// A texel as its format holds it: Alpha8 only alpha, RGB24 no alpha.
@@ -90,16 +118,22 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Allocates a native texture whose texels all start at (0, 0, 0, 0).
+		/// Allocates a native texture whose texels all start at (0, 0, 0, 0); a mip chain runs down
+		/// to 1x1.
 		/// </summary>
-		internal Texture(string className, int width, int height, int depth, TextureFormat format) : base(New(className))
+		internal Texture(string className, int width, int height, int depth, TextureFormat format, bool mipChain) : base(New(className))
 		{
-			Color[][] slices = new Color[depth][];
+			var data = new Pixels { Width = width, Height = height, Format = format, Mips = mipChain ? BitOperations.Log2((uint)Math.Max(width, height)) + 1 : 1, Slices = new Color[depth][] };
 			for (int i = 0; i < depth; i++)
 			{
-				slices[i] = new Color[width * height];
+				data.Slices[i] = new Color[data.Mip(data.Mips).Start];
 			}
-			pixels[Pointer] = new Pixels { Width = width, Height = height, Format = format, Slices = slices };
+			pixels[Pointer] = data;
+		}
+
+		internal static void Free(IntPtr pointer)
+		{
+			pixels.Remove(pointer);
 		}
 
 		internal Pixels Data => pixels[Pointer];
@@ -116,7 +150,7 @@ namespace UnityEngine
 		}
 
 		public Texture2D(int width, int height, TextureFormat textureFormat = TextureFormat.RGBA32, bool mipChain = true, bool linear = false)
-			: base("Texture2D", width, height, 1, textureFormat)
+			: base("Texture2D", width, height, 1, textureFormat, mipChain)
 		{
 		}
 
@@ -131,17 +165,37 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// There is no GPU to upload to.
+		/// There is no GPU to upload to; updating the mipmaps makes each lower level's texel the
+		/// average of the 2x2 texels above it.
 		/// </summary>
 		public void Apply(bool updateMipmaps = true)
 		{
+			Color[] texels = Data.Slices[0];
+			for (int level = 1; updateMipmaps && level < Data.Mips; level++)
+			{
+				(int from, int fromWidth, int fromHeight) = Data.Mip(level - 1);
+				(int to, int width, int height) = Data.Mip(level);
+				for (int x = 0; x < width; x++)
+				{
+					for (int y = 0; y < height; y++)
+					{
+						Color sum = default;
+						for (int i = 0; i < 4; i++)
+						{
+							Color texel = texels[from + Math.Min(2 * y + i / 2, fromHeight - 1) * fromWidth + Math.Min(2 * x + i % 2, fromWidth - 1)];
+							sum = new Color(sum.r + texel.r / 4f, sum.g + texel.g / 4f, sum.b + texel.b / 4f, sum.a + texel.a / 4f);
+						}
+						texels[to + y * width + x] = sum;
+					}
+				}
+			}
 		}
 	}
 
 	public class Texture2DArray : Texture
 	{
 		public Texture2DArray(int width, int height, int depth, TextureFormat textureFormat, bool mipChain, bool linear)
-			: base("Texture2DArray", width, height, depth, textureFormat)
+			: base("Texture2DArray", width, height, depth, textureFormat, mipChain)
 		{
 		}
 
@@ -155,9 +209,10 @@ namespace UnityEngine
 			set { }
 		}
 
-		public Color[] GetPixels(int arrayElement)
+		public Color[] GetPixels(int arrayElement, int miplevel = 0)
 		{
-			return Array.ConvertAll(Data.Slices[arrayElement], Data.Held);
+			(int start, int width, int height) = Data.Mip(miplevel);
+			return Array.ConvertAll(Data.Slices[arrayElement][start..(start + width * height)], Data.Held);
 		}
 	}
 
@@ -178,13 +233,13 @@ namespace UnityEngine
 	public static class Graphics
 	{
 		/// <summary>
-		/// Copies a whole slice; the mip levels are not kept.
+		/// Copies a whole slice, every mip level of it.
 		/// </summary>
-		public static void CopyTexture(Texture src, int srcElement, int srcMip, Texture dst, int dstElement, int dstMip)
+		public static void CopyTexture(Texture src, int srcElement, Texture dst, int dstElement)
 		{
-			if (src.width != dst.width || src.height != dst.height || src.Data.Format != dst.Data.Format)
+			if (src.width != dst.width || src.height != dst.height || src.Data.Format != dst.Data.Format || src.Data.Mips != dst.Data.Mips)
 			{
-				throw new ArgumentException("CopyTexture: source and destination differ in size or format");
+				throw new ArgumentException("CopyTexture: source and destination differ in size, format or mip count");
 			}
 			src.Data.Slices[srcElement].CopyTo(dst.Data.Slices[dstElement], 0);
 		}

@@ -38,18 +38,23 @@ public class CompilerTests
 	}
 
 	[Fact]
-	public void Compile_writes_one_albedo_slice_per_layer_holding_the_last_pass()
+	public void Compile_writes_colour_weight_and_correction_slices_for_each_layer_with_their_mips()
 	{
 		var first = new CMS_MaterialLayer { m_albedo = Filled(4, 2, (x, y) => new Color(0.5f, 0.5f, 0.5f, 1f)), AlbedoTint = Color.white, CenterLuminance = 0.5f };
 		var second = new CMS_MaterialLayer { m_albedo = Filled(4, 2, (x, y) => new Color(0.2f, 0.3f, 0.4f, 0.1f * (x + 1) + 0.2f * y)), AlbedoTint = Color.white, CenterLuminance = 0.8f };
 		Compile(false, first, second);
 
 		Texture2DArray albedo = Asset("TextArray_ALBEDO");
-		Assert.Equal((4, 2, 2), (albedo.width, albedo.height, albedo.depth));
-		// The second layer's pixel (2, 1) has alpha 0.5; its slice keeps only the last pass's value.
+		Assert.Equal((4, 2, 6), (albedo.width, albedo.height, albedo.depth));
+		// The first layer's grey, under a white tint and centre luminance 0.5, is squared.
+		float colour = MathF.Pow(0.001f + 0.5f, 1f / 0.5f);
+		Assert.Equal(new Color(colour, colour, colour, 1f), albedo.GetPixels(0)[0]);
+		Assert.Equal(colour, albedo.GetPixels(0, 2)[0].r, 5);
+		// The second layer's pixel (2, 1) has alpha 0.5: its weight slice is 3, its correction slice 5.
+		Assert.Equal(new Color(0.001f, 0.001f, 0.001f, 0.1f * 3 + 0.2f * 1), albedo.GetPixels(3)[1 * 4 + 2]);
 		float expected = 0.8f * 0.5f + (1f - 0.8f) * 0.01f;
-		Assert.Equal(new Color(expected, expected, expected, expected), albedo.GetPixels(1)[1 * 4 + 2]);
-		Assert.Equal(0.5f * 1f + (1f - 0.5f) * 0.01f, albedo.GetPixels(0)[0].a);
+		Assert.Equal(new Color(expected, expected, expected, expected), albedo.GetPixels(5)[1 * 4 + 2]);
+		Assert.Equal(0.5f * 1f + (1f - 0.5f) * 0.01f, albedo.GetPixels(4)[0].a);
 	}
 
 	[Fact]
@@ -70,6 +75,7 @@ public class CompilerTests
 		}
 		Assert.Equal(new Color(0.5f, 0.5f, 1f, 1f), normal.GetPixels(0)[5]);
 		Assert.Equal(0.25f, height.GetPixels(0)[5].a);
+		Assert.Equal(0.25f, height.GetPixels(0, 1)[0].a);
 		Assert.Equal(0.75f, roughness.GetPixels(0)[5].a);
 		Assert.All(height.GetPixels(1), texel => Assert.Equal(new Color(0f, 0f, 0f, 0f), texel));
 
@@ -81,15 +87,22 @@ public class CompilerTests
 	public void ComputeColorGuides_tints_layers_from_their_visible_pixels()
 	{
 		Color[] pixels = { new(0.2f, 0.1f, 0.1f, 1f), new(0.2f, 0.1f, 0.1f, 1f), new(0.9f, 0.9f, 0.9f, 0.01f), new(0f, 0f, 0f, 1f) };
-		var tinted = new CMS_MaterialLayer { m_albedo = Filled(2, 2, (x, y) => pixels[y * 2 + x]) };
+		Texture2D albedo = Filled(8, 8, (x, y) => pixels[y % 2 * 2 + x % 2]);
+		var tinted = new CMS_MaterialLayer { m_albedo = albedo };
 		var untouched = new CMS_MaterialLayer { AlbedoTint = new Color(0.3f, 0.6f, 0.9f, 1f) };
 		CMS_TextureArrayCompiler compiler = Compile(true, tinted, untouched);
 
-		// Only the two reddish pixels count: their average, divided again by their summed grayscale.
-		float summedGrayscale = 2f * (0.299f * 0.2f + 0.587f * 0.1f + 0.114f * 0.1f);
-		Assert.Equal(new Color(0.2f / summedGrayscale, 0.1f / summedGrayscale, 0.1f / summedGrayscale, 1f), tinted.AlbedoTint);
+		// Only the reddish pixels count: their average, divided by their average grayscale. Their
+		// summed grayscale passes 0.8, and the layer still keeps its own albedo.
+		float grayscale = new Color(0.2f, 0.1f, 0.1f, 1f).grayscale;
+		Color tint = tinted.AlbedoTint;
+		Assert.Equal(0.2f / grayscale, tint.r, 4);
+		Assert.Equal(0.1f / grayscale, tint.g, 4);
+		Assert.Equal(0.1f / grayscale, tint.b, 4);
 		Assert.Equal(new Color(0.3f, 0.6f, 0.9f, 1f), untouched.AlbedoTint);
 		Assert.False(compiler.ComputeColorGuides);
+		Assert.Equal(albedo.Pointer, tinted.m_albedo.Pointer);
+		Assert.Equal(8, Asset("TextArray_ALBEDO").width);
 	}
 
 	[Fact]

@@ -56,108 +56,104 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 		{
 			return;
 		}
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 0f;
-		float num5 = 0f;
-		float num6 = 0f;
-		int num7 = 0;
+		float tintR = 0f;
+		float tintG = 0f;
+		float tintB = 0f;
+		float brightness = 0f;
+		int tintedLayers = 0;
 		Color color = default(Color);
 		for (int i = 0; i < Layers.Length; i++)
 		{
-			float num8 = 0f;
-			float num9 = 0f;
-			float num10 = 0f;
-			float num11 = 0f;
-			float num12 = 0f;
-			float num13 = 0f;
-			int num14 = 0;
+			float red = 0f;
+			float green = 0f;
+			float sumR = 0f;
+			float sumG = 0f;
+			float sumB = 0f;
+			float gray = 0f;
+			int pixelCount = 0;
 			Texture2D albedo = Layers[i].m_albedo;
 			if (albedo == null)
 			{
 				continue;
 			}
-			for (int j = 0; j < albedo.width; j++)
+			for (int x = 0; x < albedo.width; x++)
 			{
-				for (int k = 0; k < albedo.height; k++)
+				for (int y = 0; y < albedo.height; y++)
 				{
-					Color pixel = albedo.GetPixel(j, k);
+					Color pixel = albedo.GetPixel(x, y);
 					float grayscale = pixel.grayscale;
 					// Skips near-black and near-transparent pixels so empty regions don't drag the
 					// average towards black.
-					if ((double)grayscale > 0.005 && pixel.a > 0.05f)
+					if (grayscale > 0.005 && pixel.a > 0.05f)
 					{
-						num10 += pixel.r;
-						num11 += pixel.g;
-						num12 += pixel.b;
-						num13 += grayscale;
-						num14++;
+						sumR += pixel.r;
+						sumG += pixel.g;
+						sumB += pixel.b;
+						gray += grayscale;
+						pixelCount++;
 					}
 				}
 			}
-			float num15 = (float)num14;
-			if (num15 > 0f)
+			if (pixelCount > 0)
 			{
-				num8 = num10 / num15;
-				num9 = num11 / num15;
-				float num16 = num12 / num15;
-				num13 /= num15;
+				red = sumR / pixelCount;
+				green = sumG / pixelCount;
+				float blue = sumB / pixelCount;
+				gray /= pixelCount;
 				// The channel averages are divided by the average grayscale, so the tint keeps the
 				// hue and not the brightness. For two pixels of (0.5,0.5,0.5), the average is 0.5,
 				// the average grayscale 0.5, and the tint channel is 1.
-				num8 /= num13;
-				num9 /= num13;
-				num16 /= num13;
-				color.r = num8;
-				color.g = num9;
-				color.b = num16;
+				red /= gray;
+				green /= gray;
+				blue /= gray;
+				color.r = red;
+				color.g = green;
+				color.b = blue;
 				color.a = 1f;
 				Layers[i].AlbedoTint = color;
-				num += num8;
-				num2 += num9;
-				num3 += num16;
-				// num5 and num6 gain a quarter of each layer's average grayscale.
-				num5 += num13 * 0.25f;
-				num6 += num13 * 0.25f;
-				num7++;
+				tintR += red;
+				tintG += green;
+				tintB += blue;
+				// brightness gains a quarter of each layer's average grayscale.
+				brightness += gray * 0.25f;
+				tintedLayers++;
 			}
 		}
-		if (num7 > 0)
+		if (tintedLayers > 0)
 		{
-			num /= (float)num7;
-			num2 /= (float)num7;
-			num3 /= (float)num7;
-			if ((double)num5 > 0.8)
+			tintR /= tintedLayers;
+			tintG /= tintedLayers;
+			tintB /= tintedLayers;
+			if (brightness > 0.8)
 			{
-				float num17 = 0.7f / num5;
-				num *= num17;
-				num2 *= num17;
-				num3 *= num17;
+				float darken = 0.7f / brightness;
+				tintR *= darken;
+				tintG *= darken;
+				tintB *= darken;
 			}
-			else if ((double)num5 < 0.2)
+			else if (brightness < 0.2)
 			{
-				float num18 = 0.3f / num5;
-				num *= num18;
-				num2 *= num18;
-				num3 *= num18;
+				float lighten = 0.3f / brightness;
+				tintR *= lighten;
+				tintG *= lighten;
+				tintB *= lighten;
 			}
-			float num19 = Mathf.Max(Mathf.Max(num, num2), num3);
-			float num20 = Mathf.Min(Mathf.Min(num, num2), num3);
-			float num21 = num19 - num20;
-			if ((double)Mathf.Abs(num21) < 0.001)
+			float highest = Mathf.Max(Mathf.Max(tintR, tintG), tintB);
+			float lowest = Mathf.Min(Mathf.Min(tintR, tintG), tintB);
+			float spread = highest - lowest;
+			if (Mathf.Abs(spread) < 0.001)
 			{
-				float num22 = 4f;
-				float num23 = num19 * num22;
-				num *= num23;
-				num2 *= num23;
-				num3 *= num23;
+				float boost = highest * 4f;
+				tintR *= boost;
+				tintG *= boost;
+				tintB *= boost;
 			}
 		}
 		// This replaces layer 0's albedo with a 1x1 mid-grey texture and a white tint. That 1x1
 		// size then becomes the reference in the albedo size check.
-		if ((double)num5 > 0.8 && (double)num6 > 0.8)
+		if (brightness > 0.8)
 		{
-			color.r = (color.g = (color.b = 0.44f));
+			color.r = color.g = color.b = 0.44f;
 			color.a = 1f;
 			Layers[0].m_albedo = new Texture2D(1, 1);
 			Layers[0].m_albedo.SetPixel(0, 0, color);

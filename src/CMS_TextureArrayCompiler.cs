@@ -168,18 +168,18 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 		{
 			// Every non-null albedo must share the first one's size. A mismatch aborts before any
 			// asset is written.
-			int num = 0;
-			int num2 = 0;
+			int width = 0;
+			int height = 0;
 			for (int i = 0; i < Layers.Length; i++)
 			{
 				if (Layers[i].m_albedo != null)
 				{
-					if (num == 0 && num2 == 0)
+					if (width == 0 && height == 0)
 					{
-						num = Layers[i].m_albedo.width;
-						num2 = Layers[i].m_albedo.height;
+						width = Layers[i].m_albedo.width;
+						height = Layers[i].m_albedo.height;
 					}
-					else if (Layers[i].m_albedo.width != num || Layers[i].m_albedo.height != num2)
+					else if (Layers[i].m_albedo.width != width || Layers[i].m_albedo.height != height)
 					{
 						Debug.LogError("Texture Array compiler : Albedo texture size don't match on " + Layers[i].m_albedo.name);
 						return;
@@ -187,213 +187,208 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 				}
 			}
 			// When no layer has an albedo, each slice falls back to 4x4.
-			if (num == 0)
+			if (width == 0)
 			{
-				num = 4;
-				num2 = 4;
+				width = 4;
+				height = 4;
 			}
 			// The array holds every layer's colour data, then their weight data, then their
 			// correction data: layer j's slices are j, Layers.Length + j and 2 * Layers.Length + j.
-			Texture2DArray texture2DArray = new Texture2DArray(num, num2, Layers.Length * 3, TextureFormat.RGBA32, mipChain: true, linear: false);
-			texture2DArray.alphaIsTransparency = true;
-			Texture2D[] array = new Texture2D[2]
+			Texture2DArray albedoArray = new Texture2DArray(width, height, Layers.Length * 3, TextureFormat.RGBA32, mipChain: true, linear: false);
+			albedoArray.alphaIsTransparency = true;
+			Texture2D[] colorData = new Texture2D[2]
 			{
-				new Texture2D(num, num2, TextureFormat.RGBA32, mipChain: true),
+				new Texture2D(width, height, TextureFormat.RGBA32, mipChain: true),
 				new Texture2D(1, 1, TextureFormat.ARGB4444, mipChain: false)
 			};
-			array[0].name = "Albedo color data";
-			array[1].name = "Albedo color data empty";
-			Texture2D[] array2 = new Texture2D[2]
+			colorData[0].name = "Albedo color data";
+			colorData[1].name = "Albedo color data empty";
+			Texture2D[] weightData = new Texture2D[2]
 			{
-				new Texture2D(num, num2, TextureFormat.RGBA32, mipChain: true),
+				new Texture2D(width, height, TextureFormat.RGBA32, mipChain: true),
 				new Texture2D(1, 1, TextureFormat.ARGB4444, mipChain: false)
 			};
-			array2[0].name = "Albedo weight data";
-			array2[1].name = "Albedo weight data empty";
-			Texture2D[] array3 = new Texture2D[2]
+			weightData[0].name = "Albedo weight data";
+			weightData[1].name = "Albedo weight data empty";
+			Texture2D[] correctionData = new Texture2D[2]
 			{
-				new Texture2D(num, num2, TextureFormat.RGBA32, mipChain: true),
+				new Texture2D(width, height, TextureFormat.RGBA32, mipChain: true),
 				new Texture2D(1, 1, TextureFormat.ARGB4444, mipChain: false)
 			};
-			array3[0].name = "Albedo correction data";
-			array3[1].name = "Albedo correction data empty";
+			correctionData[0].name = "Albedo correction data";
+			correctionData[1].name = "Albedo correction data empty";
 			for (int j = 0; j < Layers.Length; j++)
 			{
-				CMS_MaterialLayer cMS_MaterialLayer = Layers[j];
-				for (int k = 0; k < array.Length; k++)
+				CMS_MaterialLayer layer = Layers[j];
+				for (int k = 0; k < colorData.Length; k++)
 				{
-					Texture2D texture2D = array[k];
-					for (int l = 0; l < num; l++)
+					Texture2D colorTexture = colorData[k];
+					for (int x = 0; x < width; x++)
 					{
-						for (int m = 0; m < num2; m++)
+						for (int y = 0; y < height; y++)
 						{
-							Color white = Color.white;
-							if (cMS_MaterialLayer.m_albedo != null)
+							Color pixel = Color.white;
+							if (layer.m_albedo != null)
 							{
-								white = cMS_MaterialLayer.m_albedo.GetPixel(l, m);
+								pixel = layer.m_albedo.GetPixel(x, y);
 							}
 							// Channels are floored at 0.001 so the min/max and Pow steps below
 							// never see an exact zero.
-							float num3 = Mathf.Max(0.001f, white.r);
-							float num4 = Mathf.Max(0.001f, white.g);
-							float num5 = Mathf.Max(0.001f, white.b);
-							float a = Mathf.Max(0.001f, white.a);
+							float r = Mathf.Max(0.001f, pixel.r);
+							float g = Mathf.Max(0.001f, pixel.g);
+							float b = Mathf.Max(0.001f, pixel.b);
+							float a = Mathf.Max(0.001f, pixel.a);
 							// Lifts the layer's centre luminance towards 1 by Brightness. With
 							// CenterLuminance 0.5 and Brightness 0.4, this gives 0.7.
-							float num6 = cMS_MaterialLayer.CenterLuminance + (1f - cMS_MaterialLayer.CenterLuminance) * cMS_MaterialLayer.Brightness;
+							float liftedLuminance = layer.CenterLuminance + (1f - layer.CenterLuminance) * layer.Brightness;
 							// Lowers centre luminance by Darkness. With CenterLuminance 0.5 and
 							// Darkness 0.2, this gives 0.4.
-							float num7 = cMS_MaterialLayer.CenterLuminance - cMS_MaterialLayer.CenterLuminance * cMS_MaterialLayer.Darkness;
-							float num8 = cMS_MaterialLayer.AlbedoTint.r;
-							float num9 = cMS_MaterialLayer.AlbedoTint.g;
-							float num10 = cMS_MaterialLayer.AlbedoTint.b;
-							float num11 = cMS_MaterialLayer.AlbedoTint.a;
-							float num12 = 0.001f;
-							float num13 = 0.001f;
-							float num14 = 0.001f;
+							float loweredLuminance = layer.CenterLuminance - layer.CenterLuminance * layer.Darkness;
+							float tintR = layer.AlbedoTint.r;
+							float tintG = layer.AlbedoTint.g;
+							float tintB = layer.AlbedoTint.b;
+							float outR = 0.001f;
+							float outG = 0.001f;
+							float outB = 0.001f;
 							// The tint fades towards white only when CenterLuminance exceeds 0.1.
 							// Otherwise the full tint applies.
-							if ((double)cMS_MaterialLayer.CenterLuminance - 0.1 > 0.0)
+							if (layer.CenterLuminance - 0.1 > 0.0)
 							{
-								float num15 = Mathf.Clamp01(Mathf.Min(Mathf.Min(num3, num4), num5));
-								if (num15 < num7)
+								float darkest = Mathf.Clamp01(Mathf.Min(Mathf.Min(r, g), b));
+								if (darkest < loweredLuminance)
 								{
-									// Pixels whose darkest channel falls below num7 get a tint
-									// scaled by how dark they are. With a minimum of 0.2 and num7
-									// of 0.4, t is 0.5, halfway between white and the tint.
-									float t = num15 / num7;
-									num12 += num6 * Mathf.Lerp(1f, num8, t);
-									num13 += num6 * Mathf.Lerp(1f, num9, t);
-									num14 += num6 * Mathf.Lerp(1f, num10, t);
+									// Pixels whose darkest channel falls below loweredLuminance get
+									// a tint scaled by how dark they are. With a minimum of 0.2 and
+									// loweredLuminance of 0.4, t is 0.5, halfway between white and
+									// the tint.
+									float t = darkest / loweredLuminance;
+									outR += liftedLuminance * Mathf.Lerp(1f, tintR, t);
+									outG += liftedLuminance * Mathf.Lerp(1f, tintG, t);
+									outB += liftedLuminance * Mathf.Lerp(1f, tintB, t);
 								}
 								else
 								{
-									num12 += num6 * num8;
-									num13 += num6 * num9;
-									num14 += num6 * num10;
+									outR += liftedLuminance * tintR;
+									outG += liftedLuminance * tintG;
+									outB += liftedLuminance * tintB;
 								}
 							}
 							else
 							{
-								num12 += num6 * num8;
-								num13 += num6 * num9;
-								num14 += num6 * num10;
+								outR += liftedLuminance * tintR;
+								outG += liftedLuminance * tintG;
+								outB += liftedLuminance * tintB;
 							}
-							num12 = Mathf.Clamp01(num12);
-							num13 = Mathf.Clamp01(num13);
-							num14 = Mathf.Clamp01(num14);
+							outR = Mathf.Clamp01(outR);
+							outG = Mathf.Clamp01(outG);
+							outB = Mathf.Clamp01(outB);
 							// Extra highlight term applied only to bright layers (lifted luminance
 							// above 0.8).
-							if ((double)num6 > 0.8)
+							if (liftedLuminance > 0.8)
 							{
-								float num16 = 1f;
-								float v = num3;
-								float v2 = num4;
-								float v3 = num5;
-								float v4 = Mathf.Pow(Mathf.Clamp01(Mathf.Min(Mathf.Min(v, v2), v3)), 0.5f);
-								float v5 = Mathf.Pow(1f - Mathf.Clamp01(Mathf.Max(Mathf.Max(v, v2), v3)), 0.3f);
-								float num17 = Mathf.Pow(2.1f * Mathf.Min(v4, v5), 0.15f);
-								if ((double)num17 > 1.0)
+								float minTerm = Mathf.Pow(Mathf.Clamp01(Mathf.Min(Mathf.Min(r, g), b)), 0.5f);
+								float maxTerm = Mathf.Pow(1f - Mathf.Clamp01(Mathf.Max(Mathf.Max(r, g), b)), 0.3f);
+								float midtone = Mathf.Pow(2.1f * Mathf.Min(minTerm, maxTerm), 0.15f);
+								if (midtone > 1.0)
 								{
-									num17 = 1f;
+									midtone = 1f;
 								}
-								float num18 = num6 * num16 * num17;
-								float num19 = num18;
-								float num20 = num18;
-								float num21 = num18;
-								float num22 = Mathf.Clamp01(Mathf.Min(Mathf.Min(num3, num4), num5));
-								if (num22 < num7)
+								float highlight = liftedLuminance * midtone;
+								float highlightR = highlight;
+								float highlightG = highlight;
+								float highlightB = highlight;
+								float darkest = Mathf.Clamp01(Mathf.Min(Mathf.Min(r, g), b));
+								if (darkest < loweredLuminance)
 								{
-									float t2 = num22 / num7;
-									num19 *= Mathf.Lerp(1f, num8, t2);
-									num20 *= Mathf.Lerp(1f, num9, t2);
-									num21 *= Mathf.Lerp(1f, num10, t2);
+									float t2 = darkest / loweredLuminance;
+									highlightR *= Mathf.Lerp(1f, tintR, t2);
+									highlightG *= Mathf.Lerp(1f, tintG, t2);
+									highlightB *= Mathf.Lerp(1f, tintB, t2);
 								}
 								else
 								{
-									num19 *= num8;
-									num20 *= num9;
-									num21 *= num10;
+									highlightR *= tintR;
+									highlightG *= tintG;
+									highlightB *= tintB;
 								}
-								num19 = Mathf.Clamp01(num19);
-								num20 = Mathf.Clamp01(num20);
-								num21 = Mathf.Clamp01(num21);
-								num18 = (num19 + num20 + num21) / 3f;
-								float num23 = Mathf.Max(Mathf.Max(num19, num20), num21);
-								float num24 = Mathf.Min(Mathf.Min(num19, num20), num21);
-								float num25 = num23 - num24;
-								if ((double)Mathf.Abs(num25) > 0.001)
+								highlightR = Mathf.Clamp01(highlightR);
+								highlightG = Mathf.Clamp01(highlightG);
+								highlightB = Mathf.Clamp01(highlightB);
+								highlight = (highlightR + highlightG + highlightB) / 3f;
+								float highest = Mathf.Max(Mathf.Max(highlightR, highlightG), highlightB);
+								float lowest = Mathf.Min(Mathf.Min(highlightR, highlightG), highlightB);
+								float spread = highest - lowest;
+								if (Mathf.Abs(spread) > 0.001)
 								{
 									// For coloured (non-grey) results, this keeps 80% of each
 									// channel and pulls 20% towards their mean.
-									num19 = (2f * num18 + 8f * num19) / 10f;
-									num20 = (2f * num18 + 8f * num20) / 10f;
-									num21 = (2f * num18 + 8f * num21) / 10f;
+									highlightR = (2f * highlight + 8f * highlightR) / 10f;
+									highlightG = (2f * highlight + 8f * highlightG) / 10f;
+									highlightB = (2f * highlight + 8f * highlightB) / 10f;
 								}
-								num12 = Mathf.Clamp01(num12 + num19);
-								num13 = Mathf.Clamp01(num13 + num20);
-								num14 = Mathf.Clamp01(num14 + num21);
+								outR = Mathf.Clamp01(outR + highlightR);
+								outG = Mathf.Clamp01(outG + highlightG);
+								outB = Mathf.Clamp01(outB + highlightB);
 							}
-							// Gamma by 1/num6 darkens when num6 is below 1. For example, 0.5 with
-							// num6 0.5 becomes 0.25.
-							num3 = Mathf.Clamp01(Mathf.Pow(num12, 1f / num6));
-							num4 = Mathf.Clamp01(Mathf.Pow(num13, 1f / num6));
-							num5 = Mathf.Clamp01(Mathf.Pow(num14, 1f / num6));
-							a = Mathf.Max(0.001f, white.a);
-							// Alpha is sharpened only when num6 exceeds 1. Otherwise it keeps the
-							// source alpha.
-							if (num6 > 1f)
+							// Gamma by 1/liftedLuminance darkens when liftedLuminance is below 1.
+							// For example, 0.5 with liftedLuminance 0.5 becomes 0.25.
+							r = Mathf.Clamp01(Mathf.Pow(outR, 1f / liftedLuminance));
+							g = Mathf.Clamp01(Mathf.Pow(outG, 1f / liftedLuminance));
+							b = Mathf.Clamp01(Mathf.Pow(outB, 1f / liftedLuminance));
+							// Alpha is sharpened only when liftedLuminance exceeds 1. Otherwise it
+							// keeps the source alpha.
+							if (liftedLuminance > 1f)
 							{
-								a = Mathf.Pow(a, num6);
+								a = Mathf.Pow(a, liftedLuminance);
 							}
-							texture2D.SetPixel(l, m, new Color(num3, num4, num5, a));
+							colorTexture.SetPixel(x, y, new Color(r, g, b, a));
 						}
 					}
-					texture2D.Apply(updateMipmaps: true);
+					colorTexture.Apply(updateMipmaps: true);
 				}
-				Graphics.CopyTexture(array[0], 0, texture2DArray, j);
-				Texture2D texture2D2 = array2[0];
-				for (int n = 0; n < num; n++)
+				Graphics.CopyTexture(colorData[0], 0, albedoArray, j);
+				Texture2D weightTexture = weightData[0];
+				for (int x = 0; x < width; x++)
 				{
-					for (int num26 = 0; num26 < num2; num26++)
+					for (int y = 0; y < height; y++)
 					{
-						float a2 = 0.001f;
-						if (cMS_MaterialLayer.m_albedo != null)
+						float weight = 0.001f;
+						if (layer.m_albedo != null)
 						{
-							a2 = cMS_MaterialLayer.m_albedo.GetPixel(n, num26).a;
+							weight = layer.m_albedo.GetPixel(x, y).a;
 						}
-						texture2D2.SetPixel(n, num26, new Color(0.001f, 0.001f, 0.001f, a2));
+						weightTexture.SetPixel(x, y, new Color(0.001f, 0.001f, 0.001f, weight));
 					}
 				}
-				texture2D2.Apply(updateMipmaps: true);
-				Graphics.CopyTexture(array2[0], 0, texture2DArray, Layers.Length + j);
-				Texture2D texture2D3 = array3[0];
-				for (int num27 = 0; (long)num27 < (long)texture2D3.width; num27++)
+				weightTexture.Apply(updateMipmaps: true);
+				Graphics.CopyTexture(weightData[0], 0, albedoArray, Layers.Length + j);
+				Texture2D correctionTexture = correctionData[0];
+				for (int x = 0; x < correctionTexture.width; x++)
 				{
-					for (int num28 = 0; (long)num28 < (long)texture2D3.height; num28++)
+					for (int y = 0; y < correctionTexture.height; y++)
 					{
-						float a3 = 0.001f;
-						if (cMS_MaterialLayer.m_albedo != null)
+						float correction = 0.001f;
+						if (layer.m_albedo != null)
 						{
-							Color pixel = cMS_MaterialLayer.m_albedo.GetPixel(num27, num28);
+							Color pixel = layer.m_albedo.GetPixel(x, y);
 							// Blends the source alpha with 0.01 by CenterLuminance. With
 							// CenterLuminance 0.5 and alpha 1, this gives 0.505.
-							a3 = Mathf.Clamp(cMS_MaterialLayer.CenterLuminance * pixel.a + (1f - cMS_MaterialLayer.CenterLuminance) * 0.01f, 0.001f, 1f);
+							correction = Mathf.Clamp(layer.CenterLuminance * pixel.a + (1f - layer.CenterLuminance) * 0.01f, 0.001f, 1f);
 						}
-						texture2D3.SetPixel(num27, num28, new Color(a3, a3, a3, a3));
+						correctionTexture.SetPixel(x, y, new Color(correction, correction, correction, correction));
 					}
 				}
-				texture2D3.Apply(updateMipmaps: true);
-				Graphics.CopyTexture(array3[0], 0, texture2DArray, Layers.Length * 2 + j);
+				correctionTexture.Apply(updateMipmaps: true);
+				Graphics.CopyTexture(correctionData[0], 0, albedoArray, Layers.Length * 2 + j);
 			}
 			// The working textures are native objects that no asset keeps.
-			for (int num29 = 0; num29 < 2; num29++)
+			for (int i = 0; i < colorData.Length; i++)
 			{
-				DestroyImmediate(array[num29]);
-				DestroyImmediate(array2[num29]);
-				DestroyImmediate(array3[num29]);
+				DestroyImmediate(colorData[i]);
+				DestroyImmediate(weightData[i]);
+				DestroyImmediate(correctionData[i]);
 			}
-			m_texArrayA = texture2DArray;
+			m_texArrayA = albedoArray;
 			string path = "Assets/Z CYBERPUNK__, MODULAR, CHARACTER/Assets/CYBERPUNK MODULAR CHARACTER/Materials/TextureMaps/TextArray_ALBEDO.asset";
 			// AssetDatabase.CreateAsset replaces any asset already at this path.
 			CreateAsset(m_texArrayA, path);

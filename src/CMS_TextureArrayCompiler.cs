@@ -404,20 +404,20 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 	{
 		if (Layers != null && Layers.Length != 0)
 		{
-			int num = 0;
-			int num2 = 0;
+			int width = 0;
+			int height = 0;
 			// Height, normal and roughness maps all share one size, taken from the first non-null
 			// map found. Any mismatch aborts without writing.
 			for (int i = 0; i < Layers.Length; i++)
 			{
 				if (Layers[i].Height != null)
 				{
-					if (num == 0 && num2 == 0)
+					if (width == 0 && height == 0)
 					{
-						num = Layers[i].Height.width;
-						num2 = Layers[i].Height.height;
+						width = Layers[i].Height.width;
+						height = Layers[i].Height.height;
 					}
-					else if (Layers[i].Height.width != num || Layers[i].Height.height != num2)
+					else if (Layers[i].Height.width != width || Layers[i].Height.height != height)
 					{
 						Debug.LogError("Texture Array compiler : Height texture size don't match on " + Layers[i].Height.name);
 						return;
@@ -425,12 +425,12 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 				}
 				if (Layers[i].m_normal != null)
 				{
-					if (num == 0 && num2 == 0)
+					if (width == 0 && height == 0)
 					{
-						num = Layers[i].m_normal.width;
-						num2 = Layers[i].m_normal.height;
+						width = Layers[i].m_normal.width;
+						height = Layers[i].m_normal.height;
 					}
-					else if (Layers[i].m_normal.width != num || Layers[i].m_normal.height != num2)
+					else if (Layers[i].m_normal.width != width || Layers[i].m_normal.height != height)
 					{
 						Debug.LogError("Texture Array compiler : Normal texture size don't match on " + Layers[i].m_normal.name);
 						return;
@@ -438,12 +438,12 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 				}
 				if (Layers[i].m_metallicRoughness != null)
 				{
-					if (num == 0 && num2 == 0)
+					if (width == 0 && height == 0)
 					{
-						num = Layers[i].m_metallicRoughness.width;
-						num2 = Layers[i].m_metallicRoughness.height;
+						width = Layers[i].m_metallicRoughness.width;
+						height = Layers[i].m_metallicRoughness.height;
 					}
-					else if (Layers[i].m_metallicRoughness.width != num || Layers[i].m_metallicRoughness.height != num2)
+					else if (Layers[i].m_metallicRoughness.width != width || Layers[i].m_metallicRoughness.height != height)
 					{
 						Debug.LogError("Texture Array compiler : Roughness texture size don't match on " + Layers[i].m_metallicRoughness.name);
 						return;
@@ -451,99 +451,98 @@ public class CMS_TextureArrayCompiler : MonoBehaviour
 				}
 			}
 			// When no layer has any of these maps, each slice falls back to 4x4.
-			if (num == 0)
+			if (width == 0)
 			{
-				num = 4;
-				num2 = 4;
+				width = 4;
+				height = 4;
 			}
-			int length = Layers.Length;
-			Debug.Log("Texture Array compiler : array size = " + num + ", " + num2 + " each.");
+			Debug.Log("Texture Array compiler : array size = " + width + ", " + height + " each.");
 			// The normal array is linear so its vectors skip sRGB conversion. Height and roughness
 			// use Alpha8, which keeps only the source's alpha channel, so those maps must carry
 			// their data in alpha.
-			Texture2D[] array = new Texture2D[3]
+			Texture2D[] mapData = new Texture2D[3]
 			{
-				new Texture2D(num, num2, TextureFormat.RGB24, mipChain: true, linear: true),
-				new Texture2D(num, num2, TextureFormat.Alpha8, mipChain: true, linear: false),
-				new Texture2D(num, num2, TextureFormat.Alpha8, mipChain: true, linear: false)
+				new Texture2D(width, height, TextureFormat.RGB24, mipChain: true, linear: true),
+				new Texture2D(width, height, TextureFormat.Alpha8, mipChain: true, linear: false),
+				new Texture2D(width, height, TextureFormat.Alpha8, mipChain: true, linear: false)
 			};
-			array[0].name = "a";
-			array[1].name = "b";
-			array[2].name = "c";
-			Texture2D[] array2 = new Texture2D[3]
+			mapData[0].name = "a";
+			mapData[1].name = "b";
+			mapData[2].name = "c";
+			Texture2D[] placeholders = new Texture2D[3]
 			{
 				new Texture2D(1, 1, TextureFormat.RGB24, mipChain: true, linear: true),
 				new Texture2D(1, 1, TextureFormat.Alpha8, mipChain: true, linear: false),
 				new Texture2D(1, 1, TextureFormat.Alpha8, mipChain: true, linear: false)
 			};
-			array2[0].name = "emptyA";
-			array2[1].name = "emptyB";
-			array2[2].name = "emptyC";
-			Texture2DArray[] array3 = new Texture2DArray[3];
-			array3[0] = new Texture2DArray(num, num2, length, TextureFormat.RGB24, mipChain: true, linear: true);
-			array3[1] = new Texture2DArray(num, num2, length, TextureFormat.Alpha8, mipChain: true, linear: false);
-			array3[2] = new Texture2DArray(num, num2, length, TextureFormat.Alpha8, mipChain: true, linear: false);
+			placeholders[0].name = "emptyA";
+			placeholders[1].name = "emptyB";
+			placeholders[2].name = "emptyC";
+			Texture2DArray[] textureArrays = new Texture2DArray[3];
+			textureArrays[0] = new Texture2DArray(width, height, Layers.Length, TextureFormat.RGB24, mipChain: true, linear: true);
+			textureArrays[1] = new Texture2DArray(width, height, Layers.Length, TextureFormat.Alpha8, mipChain: true, linear: false);
+			textureArrays[2] = new Texture2DArray(width, height, Layers.Length, TextureFormat.Alpha8, mipChain: true, linear: false);
 			for (int j = 0; j < Layers.Length; j++)
 			{
-				CMS_MaterialLayer cMS_MaterialLayer = Layers[j];
-				for (int k = 0; k < 3; k++)
+				CMS_MaterialLayer layer = Layers[j];
+				for (int k = 0; k < mapData.Length; k++)
 				{
-					Texture2D texture2D = array[k];
+					Texture2D mapTexture = mapData[k];
 					if (k == 0)
 					{
 						// A missing map is read from a 1x1 placeholder. Its single texel is
 						// returned at every coordinate through the texture's wrap mode.
-						Texture2D texture2D2 = ((cMS_MaterialLayer.m_normal == null) ? array2[k] : cMS_MaterialLayer.m_normal);
-						for (int l = 0; l < num; l++)
+						Texture2D source = layer.m_normal == null ? placeholders[k] : layer.m_normal;
+						for (int x = 0; x < width; x++)
 						{
-							for (int m = 0; m < num2; m++)
+							for (int y = 0; y < height; y++)
 							{
-								Color pixel = texture2D2.GetPixel(l, m);
-								texture2D.SetPixel(l, m, pixel);
+								Color pixel = source.GetPixel(x, y);
+								mapTexture.SetPixel(x, y, pixel);
 							}
 						}
 					}
 					if (k == 1)
 					{
-						Texture2D texture2D3 = ((cMS_MaterialLayer.Height == null) ? array2[k] : cMS_MaterialLayer.Height);
-						for (int n = 0; n < num; n++)
+						Texture2D source = layer.Height == null ? placeholders[k] : layer.Height;
+						for (int x = 0; x < width; x++)
 						{
-							for (int num3 = 0; num3 < num2; num3++)
+							for (int y = 0; y < height; y++)
 							{
-								Color pixel2 = texture2D3.GetPixel(n, num3);
-								texture2D.SetPixel(n, num3, pixel2);
+								Color pixel = source.GetPixel(x, y);
+								mapTexture.SetPixel(x, y, pixel);
 							}
 						}
 					}
 					if (k == 2)
 					{
-						Texture2D texture2D4 = ((cMS_MaterialLayer.m_metallicRoughness == null) ? array2[k] : cMS_MaterialLayer.m_metallicRoughness);
-						for (int num4 = 0; num4 < num; num4++)
+						Texture2D source = layer.m_metallicRoughness == null ? placeholders[k] : layer.m_metallicRoughness;
+						for (int x = 0; x < width; x++)
 						{
-							for (int num5 = 0; num5 < num2; num5++)
+							for (int y = 0; y < height; y++)
 							{
-								Color pixel3 = texture2D4.GetPixel(num4, num5);
-								texture2D.SetPixel(num4, num5, pixel3);
+								Color pixel = source.GetPixel(x, y);
+								mapTexture.SetPixel(x, y, pixel);
 							}
 						}
 					}
-					texture2D.Apply(updateMipmaps: true);
+					mapTexture.Apply(updateMipmaps: true);
 					// Each working texture must match the array's size, format and mip chain for
 					// CopyTexture to accept it; every mip level of the slice is copied.
-					Graphics.CopyTexture(array[k], 0, array3[k], j);
+					Graphics.CopyTexture(mapData[k], 0, textureArrays[k], j);
 				}
 			}
-			for (int num6 = 0; num6 < 3; num6++)
+			for (int i = 0; i < mapData.Length; i++)
 			{
-				DestroyImmediate(array[num6]);
-				DestroyImmediate(array2[num6]);
+				DestroyImmediate(mapData[i]);
+				DestroyImmediate(placeholders[i]);
 			}
 			string path = "Assets/Z CYBERPUNK__, MODULAR, CHARACTER/Assets/CYBERPUNK MODULAR CHARACTER/Materials/TextureMaps/TextArray_NMH";
 			// ChangeExtension appends ".asset" to the base path, so the other two files are named
 			// TextArray_NMHheight.asset and TextArray_NMHroughness.asset.
-			CreateAsset(array3[0], Path.ChangeExtension(path, ".asset"));
-			CreateAsset(array3[1], Path.ChangeExtension(path + "height", ".asset"));
-			CreateAsset(array3[2], Path.ChangeExtension(path + "roughness", ".asset"));
+			CreateAsset(textureArrays[0], Path.ChangeExtension(path, ".asset"));
+			CreateAsset(textureArrays[1], Path.ChangeExtension(path + "height", ".asset"));
+			CreateAsset(textureArrays[2], Path.ChangeExtension(path + "roughness", ".asset"));
 			AssetDatabase.SaveAssets();
 		}
 		else

@@ -8,8 +8,8 @@ using Il2CppInterop.Runtime.InteropTypes;
 using Il2CppInterop.Runtime.InteropTypes.Arrays;
 
 /// <summary>
-/// Proxy in the same form: cubemap and intensity live in the native instance, and Update invokes
-/// the native method.
+/// Managed proxy over a native component: cubemap and intensity live in the native instance, and
+/// Update invokes the native method.
 /// </summary>
 public class ReflectionDetails : MonoBehaviour
 {
